@@ -1,0 +1,1 @@
+public enum AudioPickSubItemMode{Disabled, Random, RandomNotSameTwice, Sequence, SequenceWithRandomStart, AllSimultaneously, TwoSimultaneously, StartLoopSequenceWithFirst}

@@ -1,0 +1,1 @@
+public enum AudioSubItemType{Clip, Item}

@@ -1,0 +1,1 @@
+public enum IMGFormat{Tga, Jpg}

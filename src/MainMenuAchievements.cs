@@ -1,0 +1,11 @@
+using UnityEngine;
+using TelritiaTool;
+
+public class MainMenuAchievements : MonoBehaviour
+{
+
+    void OnClick()
+    {
+        AchievementsManager.ShowOverlay();
+    }
+}

@@ -1,0 +1,1 @@
+public enum MegaAffect{X, Y, Z, XY, XZ, YZ, XYZ, None}

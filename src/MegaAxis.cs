@@ -1,0 +1,1 @@
+public enum MegaAxis { X, Y, Z }

@@ -1,0 +1,1 @@
+public enum MegaChannel{Red, Green, Blue, Alpha}

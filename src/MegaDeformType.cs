@@ -1,0 +1,1 @@
+public enum MegaDeformType { Old, RayCast, NearPoint }

@@ -1,0 +1,1 @@
+public enum MegaFrameMethod      { Old, New }

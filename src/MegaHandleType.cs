@@ -1,0 +1,1 @@
+public enum MegaHandleType {Position, Free}

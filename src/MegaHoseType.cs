@@ -1,0 +1,1 @@
+public enum MegaHoseType { Round, Rectangle, DSection}

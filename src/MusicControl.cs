@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class MusicControl : MonoBehaviour {
+
+    private bool _wasInMenu;
+
+    void OnLevelWasLoaded (int level) {
+        if (_wasInMenu){
+            if (string.Compare(Application.loadedLevelName, 0, "Track", 0, 5) == 0){
+                _wasInMenu = false;
+                AudioController.StopMusic();
+            }
+        }
+        else{
+            if(string.Compare(Application.loadedLevelName,0,"Track",0,5)!=0){
+                _wasInMenu = true;
+                AudioController.PlayMusic("theme");
+            }
+        }
+    }
+		
+}

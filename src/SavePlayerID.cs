@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SavePlayerID : MonoBehaviour {
+
+	public int PlayerID {set; get;}
+}
