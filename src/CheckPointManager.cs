@@ -100,7 +100,7 @@ public class CheckPointManager : MonoBehaviour
 						_nextCP++;
 						_timingList.Add (TimerManager.Instance.ElaspedTime);
 						
-						if(RunTimeData.Instance.GameMod == RunTimeData.eGameMod.CAMPAIGN && cp._timeDisplay) CheckPointTimeUI.Instance.displayTime(_timingList[_timingList.Count - 1],(cp._time + UnityEngine.Random.Range(cp._timeInterval.x, cp._timeInterval.y))*getLevelFactor());
+						if(RunTimeData.Instance.GameMod == RunTimeData.eGameMod.SEASON && cp._timeDisplay) CheckPointTimeUI.Instance.displayTime(_timingList[_timingList.Count - 1],(cp._time + UnityEngine.Random.Range(cp._timeInterval.x, cp._timeInterval.y))*getLevelFactor());
 						else if(_previousSave && RunTimeData.Instance.GameMod == RunTimeData.eGameMod.PLAYONLINE) CheckPointTimeUI.Instance.displayTime(_timingList[_timingList.Count - 1],_bestScore[_timingList.Count - 1]);
 
 						if(_nextCP == _cpList.Count)
@@ -124,7 +124,7 @@ public class CheckPointManager : MonoBehaviour
 				}
 				return true;
 			}
-			else if(RunTimeData.Instance.GameMod == RunTimeData.eGameMod.CAMPAIGN)
+			else if(RunTimeData.Instance.GameMod == RunTimeData.eGameMod.SEASON)
 			{
 				_nextCP = cp._number;
 				return checkThePoint(cp);
@@ -152,7 +152,7 @@ public class CheckPointManager : MonoBehaviour
 	
 	private void arrivalDelayed()
 	{
-		if (RunTimeData.Instance.GameMod == RunTimeData.eGameMod.CAMPAIGN) {
+		if (RunTimeData.Instance.GameMod == RunTimeData.eGameMod.SEASON) {
 			RunTimeData.Instance.WasinTrack = false;
 			CheckPointTimeUI.Instance.displayTime(_timingList[_timingList.Count - 1],getBestTime());
 			_endGameBoard.SetActive(true);
@@ -175,7 +175,8 @@ public class CheckPointManager : MonoBehaviour
 	
 	public void crashDelayed()
 	{
-		if (RunTimeData.Instance.GameMod == RunTimeData.eGameMod.CAMPAIGN) {
+		if (RunTimeData.Instance.GameMod == RunTimeData.eGameMod.SEASON) {
+						RunTimeData.Instance.WasinTrack = false;
 						_endGameBoard.SetActive (true);
 						_endGameBoard.GetComponent<ResultArray>().init(float.MaxValue);
 						ResultArray.incrementRanking(false);

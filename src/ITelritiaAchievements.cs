@@ -7,6 +7,6 @@ public interface ITelritiaAchievements {
     /// <summary>
     /// Advances the named achievement by stepNb steps.
     /// </summary>
-    void Increment(string name, int stepNb);
+    void Increment(string name, int stepNb = 1);
     void ShowOverlay();
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using TelritiaTool;
+using static TelritiaTool;
 
 public class MainMenuFacebookConnect : MonoBehaviour {
 

@@ -12,6 +12,10 @@ public class TelritiaIAPManager {
 	private List<IAPProduct> _productsInfo;
 	private Action<bool> _completePurchaseHandle;
 	private bool _lock;
+
+	// The token packs by their index in the product identifiers: t1 is the first.
+	public struct TokenPacks { public int t1; }
+	public readonly TokenPacks Tokens = new TokenPacks { t1 = 0 };
 	
 	public TelritiaIAPManager(){
     }

@@ -91,6 +91,7 @@ public class TelritiaTool : MonoBehaviour {
 		if(_featuresEnabled._cloud)
 		{
 			_cloudManager = new TelritiaCMAndroid();
+			_cloudManager.Start();
 		}
 
 		if(_featuresEnabled._facebook)

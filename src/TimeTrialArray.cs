@@ -11,6 +11,7 @@ public class TimeTrialArray : MonoBehaviour {
 	public void init (float playerTime) {
 		string timeInString = (playerTime < float.MaxValue) ? ResultArray.getTimeInString (playerTime) : "disqualified";
 		_time.text = timeInString;
+		PlayerTimeInString = timeInString;
 
 		if (RunTimeData.Instance.CurrentBestScore > 0.1f && RunTimeData.Instance.CurrentBestScore < playerTime*100f) {
 			_bestTime.text = ResultArray.getTimeInString (RunTimeData.Instance.CurrentBestScore / 100f);
