@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Starts runs of the game for the tests: each with its own save folder.
+public static class Game
+{
+	public static void Fresh()
+	{
+		Host.Reset();
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "skiracing-tests", Guid.NewGuid().ToString());
+	}
+
+	// Quits and starts the game again on the same save folder.
+	public static void Restart()
+	{
+		string folder = Application.persistentDataPath;
+		Host.Reset();
+		Application.persistentDataPath = folder;
+		Start();
+	}
+
+	// The first level's services, started.
+	public static void Start()
+	{
+		Levels.Services();
+		Host.Frame();
+	}
+
+	public static void Load(string level)
+	{
+		Application.LoadLevel(level);
+		Host.Frame();
+	}
+
+	public static void Click(Component c) { c.gameObject.SendMessage("OnClick"); }
+
+	public static string Text(Transform t, string path) { return t.FindChild(path).GetComponent<UILabel>().text; }
+
+	// A race of the season's first track, past the countdown.
+	public static Levels.Track Race(RunTimeData.eGameMod mode = RunTimeData.eGameMod.SEASON, int gates = 3)
+	{
+		Fresh();
+		Start();
+		Levels.Season();
+		Host.Frame();
+		RunTimeData.Instance.GameMod = mode;
+		SeasonData.Instance.GenerateNextRaceTimes();
+		Load("Track0");
+		Levels.Track t = Levels.BuildTrack(gates);
+		Host.Frame(200);
+		return t;
+	}
+}
