@@ -36,6 +36,14 @@ public static class Game
 		Host.Frame();
 	}
 
+	// Writes a prefab into this test's own Resources folder.
+	public static void Prefab(string path, params string[] lines)
+	{
+		Resources.folder = Path.Combine(Application.persistentDataPath, "Resources");
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Resources.folder, path)));
+		File.WriteAllLines(Path.Combine(Resources.folder, path + ".prefab"), lines);
+	}
+
 	public static void Click(Component c) { c.gameObject.SendMessage("OnClick"); }
 
 	public static string Text(Transform t, string path) { return t.FindChild(path).GetComponent<UILabel>().text; }
