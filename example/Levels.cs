@@ -115,8 +115,9 @@ public static class Levels
 		public List<Collider> gates = new List<Collider>();
 	}
 
-	// A track: the skier on a downhill slope, the timer, the checkpoints' manager with its two end
-	// boards, the split-time display, and the gates down the slope, every 100 m.
+	// A track: the skier on a downhill slope, the timer, the steering slider, the brake and schuss
+	// buttons, the checkpoints' manager with its two end boards, the split-time display, and the
+	// gates down the slope, every 100 m.
 	public static Track BuildTrack(int gateCount = 3)
 	{
 		Track t = new Track { root = Obj("Track") };
@@ -132,6 +133,8 @@ public static class Levels
 		split._backCompare.AddComponent<UISprite>();
 		split._labelTime = Label("Time", split.transform).gameObject;
 		split._labelCompare = Label("Compare", split.transform).gameObject;
+		Obj("Brake", root).AddComponent<BrakeButton>();
+		Obj("Schuss", root).AddComponent<UIButton>().gameObject.AddComponent<SchussButton>();
 		GameObject speed = Label("Speed", root).gameObject;
 		speed.AddComponent<SpeedDisplay>();
 

@@ -48,18 +48,33 @@ public static class Game
 
 	public static string Text(Transform t, string path) { return t.FindChild(path).GetComponent<UILabel>().text; }
 
-	// A race of the season's first track, past the countdown.
+	// The Season screen, its objects started.
+	public static Transform Season()
+	{
+		Load("Season");
+		Transform season = Levels.Season().transform;
+		Host.Frame();
+		return season;
+	}
+
+	// A new game's race on the season's first track, launched from the Season screen (or, for a
+	// time trial, as its menu would), past the countdown.
 	public static Levels.Track Race(RunTimeData.eGameMod mode = RunTimeData.eGameMod.SEASON, int gates = 3)
 	{
 		Fresh();
 		Start();
-		Levels.Season();
-		Host.Frame();
+		PlayGameServices.authenticate();
+		Transform season = Season();
 		RunTimeData.Instance.GameMod = mode;
-		SeasonData.Instance.GenerateNextRaceTimes();
-		Load("Track0");
+		if (mode == RunTimeData.eGameMod.PLAYONLINE)
+			Application.LoadLevel("Track0");
+		else
+			Click(season.FindChild(mode == RunTimeData.eGameMod.SEASON ? "Race" : "Practice"));
+		Host.Frame();
 		Levels.Track t = Levels.BuildTrack(gates);
 		Host.Frame(200);
 		return t;
 	}
+
+	public static void Pass(Levels.Track t, int gate) { t.skier.SendMessage("OnTriggerEnter", t.gates[gate]); }
 }
