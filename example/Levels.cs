@@ -108,6 +108,31 @@ public static class Levels
 		return root;
 	}
 
+	// The time trial menu: a button for each track, centred on one.
+	public static PlayOnlineGetScores PlayOnline(int tracks = 2)
+	{
+		GameObject root = Obj("PlayOnline");
+		root.SetActive(false);
+		Transform grid = Obj("Grid", root.transform).transform;
+		PlayOnlineGetScores scores = grid.gameObject.AddComponent<PlayOnlineGetScores>();
+		scores._trackLBListAndroid = new List<string>();
+		for (int i = 0; i < tracks; i++)
+		{
+			scores._trackLBListAndroid.Add("track" + i);
+			Transform button = Obj("Button" + (i + 1), grid).transform;
+			PlayOnlineTrackButton go = Obj("Go", button).AddComponent<PlayOnlineTrackButton>();
+			go._trackNumber = i;
+			go._timeToBeatLabel = Label("TimeToBeat", button);
+			go._rankLabel = Label("Rank", button);
+			Label("Label", Obj("BestPlayer", button).transform);
+			Label("Time", Obj("BestTime", button).transform);
+		}
+		grid.gameObject.AddComponent<UICenterOnChild>().centeredObject = grid.GetChild(0).gameObject;
+		grid.gameObject.AddComponent<PlayOnlineCenterOnChild>();
+		root.SetActive(true);
+		return scores;
+	}
+
 	public class Track
 	{
 		public GameObject root, skier, board, timeTrialBoard;
@@ -115,7 +140,7 @@ public static class Levels
 		public List<Collider> gates = new List<Collider>();
 	}
 
-	// A track: the skier on a downhill slope, the timer, the steering slider, the brake and schuss
+	// A track: the skier on a downhill slope, its ghost, the timer, the steering slider, the brake and schuss
 	// buttons, the checkpoints' manager with its two end boards, the split-time display, and the
 	// gates down the slope, every 100 m.
 	public static Track BuildTrack(int gateCount = 3)
@@ -148,6 +173,8 @@ public static class Levels
 		skier._snowParticle.AddComponent<ParticleSystem>();
 		skier._snowParticle.AddComponent<SkiSnowParticle>();
 		skier._speedDisplay = speed;
+		Ghost ghost = Obj("Ghost", root).AddComponent<Ghost>();
+		ghost._anim = Obj("Model", ghost.transform).AddComponent<Animator>();
 
 		t.board = Obj("SeasonBoard", root);
 		for (int i = 0; i < 20; i++)

@@ -267,6 +267,7 @@ namespace UnityEngine
 			levelToLoad = null;
 			Time.time = Time.deltaTime = 0;
 			Time.timeScale = 1;
+			FrameSeconds = 1f / 60f;
 			Application.Reset();
 			Input.Reset();
 			Screen.currentResolution = new Resolution { width = 1280, height = 720 };
