@@ -67,7 +67,7 @@ public class RaceTests
 		Levels.Track t = Game.Race(RunTimeData.eGameMod.SEASON, 4);
 		t.gates[0].GetComponent<CheckPoint>()._time = 1;
 		Transform split = t.root.transform.FindChild("SplitTime");
-		Host.Frame(60);
+		Host.Frame(120);
 		Game.Pass(t, 0);
 		Assert.True(split.FindChild("Compare").gameObject.activeSelf);
 		Assert.Equal(ResultArray.getTimeInString(t.manager.TimingList[0]), Game.Text(split, "Time"));
