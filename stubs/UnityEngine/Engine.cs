@@ -49,7 +49,7 @@ namespace UnityEngine
 
 	public enum KeyCode { C, D, Q, S, LeftShift, Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
