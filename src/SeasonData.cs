@@ -169,11 +169,11 @@ public class SeasonData : MonoBehaviour
 			break;
 		case 2:
 			reward.text = "Reward: 3";
-			RunTimeData.Instance.Token += 2;
+			RunTimeData.Instance.Token += 3;
 			break;
 		case 3:
 			reward.text = "Reward: 2";
-			RunTimeData.Instance.Token += 1;
+			RunTimeData.Instance.Token += 2;
 			break;
 		default:
 			reward.text = "Reward: 1";

@@ -159,6 +159,38 @@ public class SeasonTests
 		Assert.Equal("Season", Application.loadedLevelName);
 	}
 
+	// The Result level: its camera and the podium.
+	static SeasonResultLogic Result()
+	{
+		Game.Load("Result");
+		Levels.Obj("Camera");
+		SeasonResultLogic podium = Levels.Make<SeasonResultLogic>("Podium", null, r =>
+		{
+			r._first = Levels.Label("First", r.transform);
+			r._second = Levels.Label("Second", r.transform);
+			r._third = Levels.Label("Third", r.transform);
+			r._reward = Levels.Label("Reward", r.transform);
+		});
+		Host.Frame(2);
+		return podium;
+	}
+
+	[Fact]
+	public void SecondPlaceGetsTheRewardShownAndStaysInItsLeague()
+	{
+		Game.Fresh();
+		Game.Start();
+		Game.Season();
+		RunTimeData.Instance.NextRaceTimes = Times(0, 19, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18);
+		ResultArray.incrementRanking();
+		SeasonResultLogic podium = Result();
+		Assert.Equal("You\n80 points", podium._second.text);
+		Assert.Equal("Reward: 3", podium._reward.text);
+		Assert.Equal(6, RunTimeData.Instance.Token);
+		Assert.Equal(PlayerProfil.eLevel.AMATEUR, RunTimeData.Instance.Profil.Level);
+		Assert.Null(GameObject.Find("PopupUpgrade(Clone)"));
+	}
+
 	[Fact]
 	public void SeasonEndGivesTheRewardAndMovesTheWinnerUpALeague()
 	{
@@ -168,16 +200,8 @@ public class SeasonTests
 		Game.Season();
 		RunTimeData.Instance.NextRaceTimes = Times(PlayerFirst());
 		ResultArray.incrementRanking();
-		Game.Load("Result");
-		Transform camera = Levels.Obj("Camera").transform;
-		SeasonResultLogic podium = Levels.Make<SeasonResultLogic>("Podium", null, r =>
-		{
-			r._first = Levels.Label("First", r.transform);
-			r._second = Levels.Label("Second", r.transform);
-			r._third = Levels.Label("Third", r.transform);
-			r._reward = Levels.Label("Reward", r.transform);
-		});
-		Host.Frame(2);
+		SeasonResultLogic podium = Result();
+		Transform camera = GameObject.Find("Camera").transform;
 		Assert.Equal("You\n100 points", podium._first.text);
 		Assert.Equal("Anton\n80 points", podium._second.text);
 		Assert.Equal("Reward: 5", podium._reward.text);
