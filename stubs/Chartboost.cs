@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public static class Chartboost
 {
-	public static event Action<string> didFinishInterstitialEvent, didCacheInterstitialEvent, didFailToCacheInterstitialEvent;
+	public static Action<string> didFinishInterstitialEvent, didCacheInterstitialEvent, didFailToCacheInterstitialEvent;
 	public static readonly List<string> cached = new List<string>();
 	public static readonly List<string> shown = new List<string>();
 

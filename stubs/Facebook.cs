@@ -12,11 +12,7 @@ public class FacebookMeResult
 
 public static class FacebookManager
 {
-	public static event Action sessionOpenedEvent;
-
-	internal static void Raise() { sessionOpenedEvent?.Invoke(); }
-
-	internal static void Reset() { sessionOpenedEvent = null; }
+	public static Action sessionOpenedEvent;
 }
 
 public static class FacebookCombo
@@ -32,7 +28,7 @@ public static class FacebookCombo
 	{
 		permissionsAsked.AddRange(permissions);
 		session = true;
-		FacebookManager.Raise();
+		FacebookManager.sessionOpenedEvent?.Invoke();
 	}
 
 	public static void logout() { session = false; }
@@ -48,7 +44,7 @@ public static class FacebookCombo
 	{
 		session = false;
 		permissionsAsked.Clear();
-		FacebookManager.Reset();
+		FacebookManager.sessionOpenedEvent = null;
 		Facebook.instance = new Facebook();
 	}
 }

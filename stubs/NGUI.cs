@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public Color color = Color.white;
+	public Color color = new Color(1, 1, 1);
 	public int width;
 }
 

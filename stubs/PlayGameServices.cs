@@ -19,18 +19,11 @@ public class GPGPlayerInfo
 
 public static class GPGManager
 {
-	public static event Action<string> authenticationSucceededEvent, authenticationFailedEvent, loadCloudDataForKeyFailedEvent;
-	public static event Action<List<GPGScore>> loadScoresSucceededEvent;
-	public static event Action<string, string> loadScoresFailedEvent, submitScoreFailedEvent;
-	public static event Action<string, object> submitScoreSucceededEvent;
-	public static event Action<int, string> loadCloudDataForKeySucceededEvent;
-
-	internal static void Raise(string player) { authenticationSucceededEvent?.Invoke(player); }
-	internal static void Raise(List<GPGScore> scores) { loadScoresSucceededEvent?.Invoke(scores); }
-	internal static void RaiseLoadFailed(string id) { loadScoresFailedEvent?.Invoke(id, "not signed in"); }
-	internal static void RaiseSubmitted(string id, long score) { submitScoreSucceededEvent?.Invoke(id, score); }
-	internal static void Raise(int key, string data) { loadCloudDataForKeySucceededEvent?.Invoke(key, data); }
-	internal static void RaiseCloudFailed() { loadCloudDataForKeyFailedEvent?.Invoke("not signed in"); }
+	public static Action<string> authenticationSucceededEvent, authenticationFailedEvent, loadCloudDataForKeyFailedEvent;
+	public static Action<List<GPGScore>> loadScoresSucceededEvent;
+	public static Action<string, string> loadScoresFailedEvent, submitScoreFailedEvent;
+	public static Action<string, object> submitScoreSucceededEvent;
+	public static Action<int, string> loadCloudDataForKeySucceededEvent;
 
 	internal static void Reset()
 	{
@@ -60,7 +53,7 @@ public static class PlayGameServices
 	public static void authenticate()
 	{
 		signedIn = true;
-		GPGManager.Raise(localPlayerName);
+		GPGManager.authenticationSucceededEvent?.Invoke(localPlayerName);
 	}
 
 	public static GPGPlayerInfo getLocalPlayerInfo() { return new GPGPlayerInfo { name = localPlayerName }; }
@@ -83,7 +76,7 @@ public static class PlayGameServices
 			boards[leaderboardId] = board = new Dictionary<string, long>();
 		if (!board.TryGetValue(localPlayerName, out long best) || score < best)
 			board[localPlayerName] = score;
-		GPGManager.RaiseSubmitted(leaderboardId, score);
+		GPGManager.submitScoreSucceededEvent?.Invoke(leaderboardId, score);
 	}
 
 	// Raises the loaded event with the board's scores, lowest first, ranked from 1.
@@ -91,7 +84,7 @@ public static class PlayGameServices
 	{
 		if (!signedIn)
 		{
-			GPGManager.RaiseLoadFailed(leaderboardId);
+			GPGManager.loadScoresFailedEvent?.Invoke(leaderboardId, "not signed in");
 			return;
 		}
 		List<GPGScore> scores = new List<GPGScore>();
@@ -101,7 +94,7 @@ public static class PlayGameServices
 		scores.Sort((a, b) => a.value.CompareTo(b.value));
 		for (int i = 0; i < scores.Count; i++)
 			scores[i].rank = i + 1;
-		GPGManager.Raise(scores);
+		GPGManager.loadScoresSucceededEvent?.Invoke(scores);
 	}
 
 	public static string stateDataForKey(int key)
@@ -115,9 +108,9 @@ public static class PlayGameServices
 	public static void loadCloudDataForKey(int key, bool useRemoteDataForConflictResolution)
 	{
 		if (signedIn)
-			GPGManager.Raise(key, stateDataForKey(key));
+			GPGManager.loadCloudDataForKeySucceededEvent?.Invoke(key, stateDataForKey(key));
 		else
-			GPGManager.RaiseCloudFailed();
+			GPGManager.loadCloudDataForKeyFailedEvent?.Invoke("not signed in");
 	}
 
 	internal static void Reset()

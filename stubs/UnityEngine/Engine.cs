@@ -223,16 +223,13 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		// The parameters set, for the host to read.
+		public readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		public float speed = 1;
 
 		public void SetFloat(string name, float value) { values[name] = value; }
 
 		public void SetBool(string name, bool value) { values[name] = value; }
-
-		public float GetFloat(string name) { return values.TryGetValue(name, out object v) ? (float)v : 0; }
-
-		public bool GetBool(string name) { return values.TryGetValue(name, out object v) && (bool)v; }
 	}
 
 	public class AudioSource : Behaviour

@@ -11,8 +11,6 @@ namespace UnityEngine
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public float this[int index] { get { return index == 0 ? x : y; } }
-
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3
@@ -41,8 +39,6 @@ namespace UnityEngine
 		{
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
-
-		public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")"; }
 	}
 
 	// Held as the Euler angles it was made from; it turns vectors as Unity does (Z, then X, then Y).
@@ -80,7 +76,6 @@ namespace UnityEngine
 
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
-		public static Color white { get { return new Color(1, 1, 1); } }
 	}
 
 	public struct Rect
@@ -92,7 +87,7 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
+		internal static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
