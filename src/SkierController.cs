@@ -476,7 +476,7 @@ public class SkierController : MonoBehaviour
 				
 				if(RunTimeData.Instance.GameMod == RunTimeData.eGameMod.PLAYONLINE)
 				{
-         	   		if (_times == null || _times[_times.Count - 1] > CheckPointManager.Instance.TimingList[CheckPointManager.Instance.TimingList.Count - 1])//new high score
+         	   		if (CheckPointManager.Instance.TimingList.Count == other.gameObject.GetComponent<CheckPoint>()._number + 1 && (_times == null || _times[_times.Count - 1] > CheckPointManager.Instance.TimingList[CheckPointManager.Instance.TimingList.Count - 1]))//new high score
           	      {
                 		ES2.Save(CheckPointManager.Instance.TimingList, "BestTime" + RunTimeData.Instance.CurrentTrackNumber.ToString());
                 		ES2.Save(_posList, "GhostPos" + RunTimeData.Instance.CurrentTrackNumber.ToString());

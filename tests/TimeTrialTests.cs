@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -75,6 +76,30 @@ public class TimeTrialTests
 		Assert.False(board._record[0].activeSelf);
 		Assert.Equal((long)(best * 100), ES2.Load<long>("timeTrack0"));
 		Assert.Equal(best, ES2.LoadList<float>("BestTime0")[2]);
+		Assert.StartsWith("+", Game.Text(t.root.transform, "SplitTime/Compare"));
+	}
+
+	[Fact]
+	public void AFinishOutOfOrderIsDisqualifiedAndKeepsTheBestRun()
+	{
+		Game.Fresh();
+		Game.Start();
+		float best = Time(TimeTrial());
+		List<float> splits = ES2.LoadList<float>("BestTime0");
+		List<Vector3> ghost = ES2.LoadList<Vector3>("GhostPos0");
+
+		Game.Click(Menu().FindChild("Button1/Go"));
+		Host.Frame();
+		Levels.Track t = Levels.BuildTrack();
+		t.gates.RemoveAt(1);
+		Levels.Race(t);
+		Assert.Equal("disqualified", t.timeTrialBoard.GetComponent<TimeTrialArray>()._time.text);
+		Assert.Equal(splits, ES2.LoadList<float>("BestTime0"));
+		Assert.Equal(ghost, ES2.LoadList<Vector3>("GhostPos0"));
+
+		t = TimeTrial(60);
+		Assert.Equal(ResultArray.getTimeInString(Time(t)), t.timeTrialBoard.GetComponent<TimeTrialArray>()._time.text);
+		Assert.Equal(ResultArray.getTimeInString(best), t.timeTrialBoard.GetComponent<TimeTrialArray>()._bestTime.text);
 		Assert.StartsWith("+", Game.Text(t.root.transform, "SplitTime/Compare"));
 	}
 
