@@ -120,7 +120,6 @@ public class TimeTrialTests
 	{
 		Game.Fresh();
 		Game.Start();
-		Host.FrameSeconds = 0.025f;
 		TimeTrial();
 		Game.Click(Menu().FindChild("Button1/Go"));
 		Host.Frame();
@@ -128,10 +127,13 @@ public class TimeTrialTests
 		Transform ghost = t.root.transform.FindChild("Ghost");
 		Host.Frame(100);
 		Assert.Equal(0f, ghost.FindChild("Model").GetComponent<Animator>().speed);
-		Host.Frame(200);
+		for (int second = 0; second < 14; second++)
+		{
+			Host.Frame(60);
+			Assert.InRange(ghost.position.z - t.skier.transform.position.z, -1.5f, 1.5f);
+		}
 		Assert.Equal(1f, ghost.FindChild("Model").GetComponent<Animator>().speed);
-		Assert.True(ghost.position.z > 50);
-		Assert.InRange(ghost.position.z - t.skier.transform.position.z, -1.5f, 1.5f);
+		Assert.True(ghost.position.z > 200);
 
 		Game.Race();
 		Assert.Null(GameObject.Find("Ghost"));

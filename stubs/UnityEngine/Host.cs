@@ -19,6 +19,11 @@ namespace UnityEngine
 		}
 
 		public static float FrameSeconds = 1f / 60f;
+		// The game's fixed step: FixedUpdate runs once per 0.025 s of game time, whatever the frame's
+		// length, as Unity runs it (the skier samples its run every second step, the ghost replays
+		// a sample every 0.05 s).
+		const float FixedSeconds = 0.025f;
+		static float fixedTime;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> toDestroy = new List<Object>();
@@ -46,7 +51,8 @@ namespace UnityEngine
 					mb.started = true;
 					Send(mb, "Start");
 				}
-			Each("FixedUpdate");
+			for (; fixedTime + FixedSeconds <= Time.time; fixedTime += FixedSeconds)
+				Each("FixedUpdate");
 			Each("Update");
 			foreach (Pending p in invokes.ToArray())
 				if (p.due <= Time.time)
@@ -265,7 +271,7 @@ namespace UnityEngine
 			routines.Clear();
 			levels.Clear();
 			levelToLoad = null;
-			Time.time = Time.deltaTime = 0;
+			Time.time = Time.deltaTime = fixedTime = 0;
 			Time.timeScale = 1;
 			FrameSeconds = 1f / 60f;
 			Application.Reset();
