@@ -18,7 +18,7 @@ namespace UnityEngine
 			public int frame;
 		}
 
-		public static float FrameSeconds = 1f / 60f;
+		public const float FrameSeconds = 1f / 60f;
 		// The game's fixed step: FixedUpdate runs once per 0.025 s of game time, whatever the frame's
 		// length, as Unity runs it (the skier samples its run every second step, the ghost replays
 		// a sample every 0.05 s).
@@ -273,7 +273,6 @@ namespace UnityEngine
 			levelToLoad = null;
 			Time.time = Time.deltaTime = fixedTime = 0;
 			Time.timeScale = 1;
-			FrameSeconds = 1f / 60f;
 			Application.Reset();
 			Input.Reset();
 			Screen.currentResolution = new Resolution { width = 1280, height = 720 };
