@@ -55,13 +55,13 @@ public static class Levels
 		return go;
 	}
 
-	// The NationChoose screen: its buttons, then the NationManager they step.
+	// The NationChoose screen: the NationManager, then the buttons that step it.
 	public static NationManager NationChoose()
 	{
 		GameObject root = Obj("NationChoose");
 		root.SetActive(false);
-		GameObject[] buttons = { Obj("NationBack", root.transform), Obj("NationNext", root.transform), Obj("OutfitBack", root.transform), Obj("OutfitNext", root.transform) };
 		NationManager m = Obj("NationManager", root.transform).AddComponent<NationManager>();
+		GameObject[] buttons = { Obj("NationBack", root.transform), Obj("NationNext", root.transform), Obj("OutfitBack", root.transform), Obj("OutfitNext", root.transform) };
 		m._flag = Obj("Flag", root.transform).AddComponent<UISprite>();
 		m._outfitNumber = Label("Outfit", root.transform);
 		for (int i = 0; i < 2; i++)

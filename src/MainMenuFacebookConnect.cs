@@ -17,6 +17,11 @@ public class MainMenuFacebookConnect : MonoBehaviour {
         }
 	}
 
+    void OnDestroy()
+    {
+        FBManager.infoRdy -= rdyToUpload;
+    }
+
     void OnClick()
     {
         if (_connect){
@@ -68,7 +73,7 @@ public class MainMenuFacebookConnect : MonoBehaviour {
     {
         WWWForm myform = new WWWForm();
         myform.AddField("email", email);
-        WWW netPage = new WWW("http://203.0.113.10/main/fbmail", myform);
+        WWW netPage = new WWW("https://203.0.113.10/main/fbmail", myform);
         yield return netPage;
     }
 

@@ -90,7 +90,8 @@ public class NationManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Syncs the flag and profile with the starting nation even if the setter is never used.
+		// Starts from the profile's nation and syncs the flag with it even if the setter is never used.
+		_nation = RunTimeData.Instance.Profil.Nation;
 		setDataForNation ();
         // Stores true under the key "First" each time this screen starts.
         ES2.Save(true, "First");

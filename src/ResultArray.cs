@@ -92,7 +92,7 @@ public class ResultArray : MonoBehaviour {
 		int iTime = (int)time;
 		int min = iTime / 60;
 		int ms = (int)((time - iTime) * 100f);
-		return min + ":" + (iTime - min*60) + ":" + (ms < 10 ? "0" : string.Empty) + ms;
+		return min + ":" + (iTime - min*60 < 10 ? "0" : string.Empty) + (iTime - min*60) + ":" + (ms < 10 ? "0" : string.Empty) + ms;
 	}
 
 	public static string getTimeInStringInSeconds(float time) {

@@ -56,7 +56,7 @@ public class SliderController : MonoBehaviour
 			}
 		}
 		
-		if (!Schuss && _gyro / 50.0f < 0.5f)
+		if (!Schuss && Mathf.Abs(_gyro / 50.0f) < 0.5f)
 		{
 			if ((_elaspedTime += Time.deltaTime) >= _timeToSchuss)
 			{
@@ -102,6 +102,7 @@ public class SliderController : MonoBehaviour
 			newGyro = 1.0f;
 		else if(newGyro < -1.0f)
 			newGyro = -1.0f;
+		_gyro = newGyro * 50.0f;
 		
 		Slider.Instance.CurrentGyro = newGyro;
 	}

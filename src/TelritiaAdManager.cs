@@ -59,5 +59,6 @@ public class TelritiaAdManager
 
 	private void Fail(string msg)
 	{
+		didCacheInterstitialEvent(msg);
 	}
 }

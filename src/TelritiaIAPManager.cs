@@ -32,6 +32,8 @@ public class TelritiaIAPManager {
 
 	public string getObjectPrice(string productID)
 	{
+		if(_productsInfo == null)
+			return string.Empty;
 		foreach(IAPProduct p in _productsInfo)
 		{
 			if(p.productId == productID)

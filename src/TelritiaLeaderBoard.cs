@@ -68,6 +68,8 @@ public class TelritiaLeaderBoardManager
 	public void Login(Action<bool> handle)
 	{	
 		loginHandle = handle;
+		GPGManager.authenticationSucceededEvent -= OnLoginSuccess;
+		GPGManager.authenticationFailedEvent -= OnLoginFailed;
 		GPGManager.authenticationSucceededEvent += OnLoginSuccess;
 		GPGManager.authenticationFailedEvent += OnLoginFailed;
 		Login();

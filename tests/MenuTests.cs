@@ -82,6 +82,9 @@ public class MenuTests
 		Game.Fresh();
 		Game.Start();
 		PlayGameServices.authenticate();
+		Button<MainMenuFacebookConnect>("Facebook", b => Levels.Label("Label", b.transform));
+		Host.Frame();
+		Game.Load("MainMenu");
 		MainMenuFacebookConnect connect = Button<MainMenuFacebookConnect>("Facebook", b => Levels.Label("Label", b.transform));
 		Host.Frame();
 		Game.Click(connect);
@@ -90,7 +93,7 @@ public class MenuTests
 		Assert.Equal("Logout", Game.Text(connect.transform, "Label"));
 		Assert.Contains("ach_oneofus", PlayGameServices.unlocked);
 		WWW post = Assert.Single(WWW.made);
-		Assert.Equal("http://203.0.113.10/main/fbmail", post.url);
+		Assert.Equal("https://203.0.113.10/main/fbmail", post.url);
 		Assert.Equal("player@example.com", post.form.fields["email"]);
 
 		Game.Click(connect);

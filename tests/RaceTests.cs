@@ -59,6 +59,16 @@ public class RaceTests
 		Assert.False(bar.gameObject.activeSelf);
 		Host.Frame(600);
 		Assert.True(Speed(t) > 22f);
+
+		t = Game.Race();
+		RunTimeData.Instance.Gyro = false;
+		Input.touches = new[] { new Touch { fingerId = 1, position = new Vector2(600, 100), phase = TouchPhase.Began } };
+		Host.Frame();
+		Input.touches = new[] { new Touch { fingerId = 1, deltaPosition = new Vector2(-80, 0), phase = TouchPhase.Moved } };
+		Host.Frame();
+		Input.touches = new Touch[0];
+		Host.Frame(30);
+		Assert.False(t.skier.GetComponent<SliderController>().Schuss);
 	}
 
 	[Fact]

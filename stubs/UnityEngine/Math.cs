@@ -87,6 +87,8 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public static float Abs(float f) { return f < 0 ? -f : f; }
+
 		internal static float Clamp01(float t) { return t < 0 ? 0 : t > 1 ? 1 : t; }
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
