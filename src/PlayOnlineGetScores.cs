@@ -48,14 +48,14 @@ public class PlayOnlineGetScores : MonoBehaviour {
                 {
                     long score = ES2.Load<long>("timeTrack" + _currentTrackNb.ToString());
 
-                    long minutes = score / 100;
-                    long seconds = minutes / 60;
-                    long ms = score - minutes * 100;
+                    long seconds = score / 100;
+                    long minutes = seconds / 60;
+                    long centi = score - seconds * 100;
                     PlayOnlineTrackButton pot = transform.FindChild("Button" + (_currentTrackNb + 1).ToString()).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
                     pot.BestTime = score;
 
-                    minutes = minutes - seconds * 60;
-                    pot.FormattedString = seconds.ToString() + ":" + (minutes < 10 ? "0" : string.Empty) + minutes.ToString() + ":" + (ms < 10 ? "0" : string.Empty) + ms.ToString();
+                    seconds = seconds - minutes * 60;
+                    pot.FormattedString = minutes.ToString() + ":" + (seconds < 10 ? "0" : string.Empty) + seconds.ToString() + ":" + (centi < 10 ? "0" : string.Empty) + centi.ToString();
                 }
                 ++_currentTrackNb;
             }
@@ -68,14 +68,14 @@ public class PlayOnlineGetScores : MonoBehaviour {
         if (scoreList != null && scoreList.Count > 0)
         {
 
-            long score = scoreList[0].score / 100;
-            long seconds = score / 60;
-            long ms = scoreList[0].score - score * 100;
+            long seconds = scoreList[0].score / 100;
+            long minutes = seconds / 60;
+            long centi = scoreList[0].score - seconds * 100;
             PlayOnlineTrackButton pot = transform.FindChild("Button" + _currentTrackNb.ToString()).FindChild("Go").GetComponent<PlayOnlineTrackButton>();
             pot.BestTime = scoreList[0].score;
 
-            score = score - seconds * 60;
-            pot.FormattedString = seconds.ToString() + ":" + (score < 10 ? "0" : string.Empty) + score.ToString() + ":" + (ms < 10 ? "0" : string.Empty) + ms.ToString();
+            seconds = seconds - minutes * 60;
+            pot.FormattedString = minutes.ToString() + ":" + (seconds < 10 ? "0" : string.Empty) + seconds.ToString() + ":" + (centi < 10 ? "0" : string.Empty) + centi.ToString();
             pot.FormattedRank = "#" + scoreList[0].rank.ToString();
         }
         if (_currentTrackNb < getLeaderBoardByPlateform().Count)
@@ -96,13 +96,13 @@ public class PlayOnlineGetScores : MonoBehaviour {
         if (scoreList != null && scoreList.Count > 0)
         {
 
-            long score = scoreList[0].score / 100;
-            long seconds = score / 60;
-            long ms = scoreList[0].score - score * 100;
-            score = score - seconds * 60;
+            long seconds = scoreList[0].score / 100;
+            long minutes = seconds / 60;
+            long centi = scoreList[0].score - seconds * 100;
+            seconds = seconds - minutes * 60;
 
             transform.FindChild("Button" + _currentTrackNb.ToString()).FindChild("BestPlayer").FindChild("Label").GetComponent<UILabel>().text = scoreList[0].playerID;
-            transform.FindChild("Button" + _currentTrackNb.ToString()).FindChild("BestTime").FindChild("Time").GetComponent<UILabel>().text = seconds.ToString() + ":" + (score < 10 ? "0" : string.Empty) + score.ToString() + ":" + (ms < 10 ? "0" : string.Empty) + ms.ToString();
+            transform.FindChild("Button" + _currentTrackNb.ToString()).FindChild("BestTime").FindChild("Time").GetComponent<UILabel>().text = minutes.ToString() + ":" + (seconds < 10 ? "0" : string.Empty) + seconds.ToString() + ":" + (centi < 10 ? "0" : string.Empty) + centi.ToString();
         }
         if (_currentTrackNb < getLeaderBoardByPlateform().Count)
         {

@@ -91,14 +91,14 @@ public class ResultArray : MonoBehaviour {
 	public static string getTimeInString(float time) {
 		int iTime = (int)time;
 		int min = iTime / 60;
-		int ms = (int)((time - iTime) * 100f);
-		return min + ":" + (iTime - min*60 < 10 ? "0" : string.Empty) + (iTime - min*60) + ":" + (ms < 10 ? "0" : string.Empty) + ms;
+		int centi = (int)((time - iTime) * 100f);
+		return min + ":" + (iTime - min*60 < 10 ? "0" : string.Empty) + (iTime - min*60) + ":" + (centi < 10 ? "0" : string.Empty) + centi;
 	}
 
 	public static string getTimeInStringInSeconds(float time) {
 		int iTime = (int)time;
-		int ms = (int)((time - iTime) * 100f);
-		return iTime + ":" + (ms < 10 ? "0" : string.Empty) + ms;
+		int centi = (int)((time - iTime) * 100f);
+		return iTime + ":" + (centi < 10 ? "0" : string.Empty) + centi;
 	}
 
 	public void OnFinished () {
