@@ -77,12 +77,12 @@ namespace UnityEngine
 
 	public struct Resolution
 	{
-		public int width, height;
+		public int height;
 	}
 
 	public static class Screen
 	{
-		public static Resolution currentResolution { get; set; } = new Resolution { width = 1280, height = 720 };
+		public static Resolution currentResolution { get; set; } = new Resolution { height = 720 };
 	}
 
 	public static class Resources

@@ -275,7 +275,7 @@ namespace UnityEngine
 			Time.timeScale = 1;
 			Application.Reset();
 			Input.Reset();
-			Screen.currentResolution = new Resolution { width = 1280, height = 720 };
+			Screen.currentResolution = new Resolution { height = 720 };
 			Resources.Reset();
 			GUI.drawn.Clear();
 			WWW.made.Clear();
